@@ -198,9 +198,11 @@ namespace Dot.StreamObject
 			List<AttributeMapping> maps = map.Select(m => m.Value).ToList();
 			List<object> parameters = new List<object>();
 			string where = criteria.Root.Sql(maps, parameters);
+			// rows that tie on the given order follow the table's key, in the direction of the first order
+			IEnumerable<KeyValuePair<string, bool>> ties = KeyColumns(Table(criteria.Type)).Select(k => new KeyValuePair<string, bool>(k, criteria.Order.FirstOrDefault().Value));
 			string sql = "SELECT " + string.Join(", ", maps.Select(m => m.ColumnName)) + " FROM " + Table(criteria.Type)
 				+ (where == "" ? "" : " WHERE " + where)
-				+ (criteria.Order.Count == 0 ? "" : " ORDER BY " + string.Join(", ", criteria.Order.Select(o => AttributeMapping.Resolve(maps, o.Key) + (o.Value ? " ASC" : " DESC"))))
+				+ (criteria.Order.Count == 0 ? "" : " ORDER BY " + string.Join(", ", criteria.Order.Concat(ties).Select(o => AttributeMapping.Resolve(maps, o.Key) + (o.Value ? " ASC" : " DESC"))))
 				+ (criteria.Top > 0 ? " LIMIT " + criteria.Top : "");
 			List<EntityObject> entities = new List<EntityObject>();
 			foreach (object[] row in Query(sql, parameters))

@@ -85,9 +85,9 @@ namespace Ixlelin.UserPanel
 
 
                     _UID02605BV.ZZPanels["UID02605B", "lookup"] = _UID02605BV.ZZLookup;
-                    // The panel stores the lookup text as the column here instead of "COMBO_CODE",
-                    // so a later ACTIVETAB brings that text back as ZZWebOption.
-                    _UID02605BV.ZZPanels["UID02605B", "column"] = _UID02605BV.ZZLookup;
+                    // The panel stores "COMBO_CODE" as the column, so a later ACTIVETAB brings
+                    // that column back as ZZWebOption.
+                    _UID02605BV.ZZPanels["UID02605B", "column"] = "COMBO_CODE";
 
                 }
 

@@ -43,10 +43,13 @@ namespace UserPanel.Tests
 		}
 
 		/// <summary>Posts the page's fields, changed as given (name, value, ...), through the button with that caption.</summary>
-		public string Press(string caption, params string[] changes)
+		public string Press(string caption, params string[] changes) { return Press(caption, 0, changes); }
+
+		/// <summary>The same through the nth button (from 0) with that caption.</summary>
+		public string Press(string caption, int nth, params string[] changes)
 		{
-			Match button = Regex.Match(Html, "formaction=\"\\?([^\"]*)\">" + Regex.Escape(HttpUtility.HtmlEncode(caption)) + "</button>");
-			Assert.True(button.Success, "no button " + caption);
+			Match button = Regex.Matches(Html, "formaction=\"\\?([^\"]*)\">" + Regex.Escape(HttpUtility.HtmlEncode(caption)) + "</button>").Cast<Match>().ElementAtOrDefault(nth);
+			Assert.True(button != null, "no button " + caption);
 			string action = HttpUtility.HtmlDecode(button.Groups[1].Value);
 			Dictionary<string, string> fields = Fields();
 			for (int i = 0; i < changes.Length; i += 2) fields[changes[i]] = changes[i + 1];

@@ -378,7 +378,7 @@ namespace Ixlelin.Framework.UI
 			captions = new ZZCaptions { DbName = DbName };
 			captions.LoadCaption();
 			writer.Write("<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>" + H(Caption("lbl_" + UID_CODE)) + "</title><style>"
-				+ ".errors{color:#b00}.pointer{background:#ffd}th{text-align:left}table{border-collapse:collapse}td,th{padding:2px 6px}"
+				+ ".errors{color:#b00}.pointer{background:#ffd}input[readonly]{background:#eee}th{text-align:left}table{border-collapse:collapse}td,th{padding:2px 6px}"
 				+ "</style></head><body><form method=\"post\" action=\"" + H(path) + "\"><h1>"
 				+ Button(Caption("lbl_" + UID_CODE), "ZZEventArgs=RETRIEVE:ACTIVETAB&ZZEventStatus=VIEW") + " " + H(Caption("lbl_" + Status)) + "</h1>");
 			WindowsStatus["IsPostBack"] = "1";

@@ -87,11 +87,8 @@ namespace UserPanel.Tests
 		[Fact]
 		public void RetrievesFindWithinTheListCode()
 		{
-			using (Screen screen = new Screen())
+			using (Screen screen = Screen.Colors())
 			{
-				screen.Entry("COLOR", "BLUE", "Blue");
-				screen.Entry("COLOR", "RED", "Red");
-				screen.Entry("SIZE", "L", "Large red");
 				UID02605BM logic = Logic(screen);
 				Assert.Equal("Red", Retrieve(logic, "", Entity("COLOR", "RED")).COMBO_NAME1);
 				Assert.Equal("RED", Retrieve(logic, "ACTIVETAB", Entity("COLOR", "RED")).COMBO_VALUE);

@@ -6,18 +6,6 @@ namespace UserPanel.Tests
 	/// <summary>The grid, quick search, pick-up, tab switch and data-defined fields, through the handler.</summary>
 	public class GridTests
 	{
-		const string TryAll = "ZZLiveBlock=TRY-ALL&UID02605A.XCOMBO_CODE=COLOR";
-
-		static Screen Colors()
-		{
-			Screen screen = new Screen();
-			screen.Entry("COLOR", "BLUE", "Blue");
-			screen.Entry("COLOR", "GREEN", "Green");
-			screen.Entry("COLOR", "RED", "Red");
-			screen.Entry("SIZE", "L", "Large");
-			return screen;
-		}
-
 		[Fact]
 		public void GridListsTheListCodesEntriesFifteenToAPage()
 		{
@@ -35,9 +23,9 @@ namespace UserPanel.Tests
 		[Fact]
 		public void SearchOnAnyColumnFindsTheEntryAndNarrowsTheGrid()
 		{
-			using (Screen screen = Colors())
+			using (Screen screen = Screen.Colors())
 			{
-				screen.Open(TryAll);
+				screen.Open(Screen.TryAll);
 				screen.Press("Search", "ZZLookup", "ree");
 				Assert.Equal("GREEN", screen["Txt_ZNCOMDTM_COMBO_VALUE"]);
 				Assert.Equal(new[] { "GREEN" }, screen.Grid());
@@ -47,10 +35,10 @@ namespace UserPanel.Tests
 		[Fact]
 		public void SearchOnOneChosenColumn()
 		{
-			using (Screen screen = Colors())
+			using (Screen screen = Screen.Colors())
 			{
 				screen.Sql("INSERT INTO ZZSETTING VALUES ('ZZLOOKUP_ANY_COLUMN', 'NO')");
-				screen.Open(TryAll);
+				screen.Open(Screen.TryAll);
 				Assert.Contains("<select name=\"Txt_Quick_Field\"><option value=\"ZNCOMDTM.COMBO_CODE\" selected>", screen.Html);
 				screen.Press("Search", "Txt_Quick_Field", "ZNCOMDTM.COMBO_NAME1", "ZZLookup", "e");
 				Assert.Equal(new[] { "BLUE", "GREEN", "RED" }, screen.Grid());
@@ -64,9 +52,9 @@ namespace UserPanel.Tests
 		[Fact]
 		public void PickShowsTheRowsEntryAndMarksIt()
 		{
-			using (Screen screen = Colors())
+			using (Screen screen = Screen.Colors())
 			{
-				screen.Open(TryAll);
+				screen.Open(Screen.TryAll);
 				screen.Press("Pick", 2);
 				Assert.Equal("RED", screen["Txt_ZNCOMDTM_COMBO_VALUE"]);
 				Assert.Matches("<tr class=\"pointer\"><td><button[^<]*</button></td><td>COLOR</td><td>RED</td>", screen.Html);
@@ -76,9 +64,9 @@ namespace UserPanel.Tests
 		[Fact]
 		public void TabSwitchBringsBackTheLastSearch()
 		{
-			using (Screen screen = Colors())
+			using (Screen screen = Screen.Colors())
 			{
-				screen.Open(TryAll);
+				screen.Open(Screen.TryAll);
 				screen.Press("Search", "ZZLookup", "red");
 				screen.Press("First", "ZZLookup", "");
 				Assert.Equal(3, screen.Grid().Count);
@@ -91,9 +79,9 @@ namespace UserPanel.Tests
 		[Fact]
 		public void SearchWithNoColumnChosenKeepsCodeAsTheColumnForTheTabSwitch()
 		{
-			using (Screen screen = Colors())
+			using (Screen screen = Screen.Colors())
 			{
-				screen.Open(TryAll);
+				screen.Open(Screen.TryAll);
 				screen.Press("Search", "Txt_Quick_Field", "", "ZZLookup", "COL");
 				Assert.Equal(new[] { "COMBO_CODE", "BLUE" }, new[] { screen["UID02605B.column"], screen["Txt_ZNCOMDTM_COMBO_VALUE"] });
 				screen.Press("COMDTM mixed code list", "ZZLookup", "");
@@ -105,13 +93,13 @@ namespace UserPanel.Tests
 		[Fact]
 		public void ExtraFieldsDefinedInDataAppearByTheirType()
 		{
-			using (Screen screen = Colors())
+			using (Screen screen = Screen.Colors())
 			{
 				screen.Sql("INSERT INTO ZZCDF VALUES ('UID02605B', 'DUE', 'D', 10, 0, 'ADDNEW,UPDATE', 'N', '', 'Due date', 101000),"
 					+ " ('UID02605B', 'OK', 'L', 1, 0, 'UPDATE', 'Y', 'lbl_OK', '', 109000)");
 				screen.Sql("INSERT INTO ZZCAPTION VALUES ('UID02605B', 'lbl_OK', 'Checked')");
 				screen.Sql("INSERT INTO ZZXDEPEND VALUES ('UID02605B', 'Txt_CDF_DUE', 'after:today')");
-				screen.Open(TryAll);
+				screen.Open(Screen.TryAll);
 				Assert.Contains("<tr><th>Due date *</th><td><input type=\"date\" name=\"Txt_CDF_DUE\" value=\"\" maxlength=\"10\" readonly data-depend=\"after:today\">", screen.Html);
 				Assert.Contains("<tr><th>Checked</th><td><input type=\"checkbox\" name=\"Txt_CDF_OK\"", screen.Html);
 				Assert.True(screen.Html.IndexOf("Txt_CDF_DUE") < screen.Html.IndexOf("Txt_ZNCOMDTM_COMBO_CODE\""));

@@ -6,23 +6,12 @@ namespace UserPanel.Tests
 	/// <summary>The entry jobs through the handler and UID02605BUI, as the host calls them.</summary>
 	public class PageTests
 	{
-		const string TryAll = "ZZLiveBlock=TRY-ALL&UID02605A.XCOMBO_CODE=COLOR";
-
-		static Screen Colors()
-		{
-			Screen screen = new Screen();
-			screen.Entry("COLOR", "BLUE", "Blue");
-			screen.Entry("COLOR", "GREEN", "Green");
-			screen.Entry("COLOR", "RED", "Red");
-			return screen;
-		}
-
 		[Fact]
 		public void OpenShowsTheListCodesEntry()
 		{
-			using (Screen screen = Colors())
+			using (Screen screen = Screen.Colors())
 			{
-				screen.Open(TryAll + "&lnk_ZNCOMDTM_COMBO_VALUE=GREEN");
+				screen.Open(Screen.TryAll + "&lnk_ZNCOMDTM_COMBO_VALUE=GREEN");
 				Assert.Equal(new[] { "COLOR", "Green" }, new[] { screen["Txt_ZNCOMDTM_COMBO_CODE"], screen["Txt_ZNCOMDTM_COMBO_NAME1"] });
 				Assert.Contains("Security code 1", screen.Html);
 				screen.Open("ZZLiveBlock=TRY-VIEW&UID02605A.XCOMBO_CODE=COLOR");
@@ -34,9 +23,9 @@ namespace UserPanel.Tests
 		[Fact]
 		public void BrowseShowsEntriesAsTheLogicFindsThem()
 		{
-			using (Screen screen = Colors())
+			using (Screen screen = Screen.Colors())
 			{
-				screen.Open(TryAll);
+				screen.Open(Screen.TryAll);
 				screen.Press("Last");
 				Assert.Equal("RED", screen["Txt_ZNCOMDTM_COMBO_VALUE"]);
 				screen.Press("First");
@@ -51,9 +40,9 @@ namespace UserPanel.Tests
 		[Fact]
 		public void NewFillsTheDefaultsAndSaveAddsTheEntry()
 		{
-			using (Screen screen = Colors())
+			using (Screen screen = Screen.Colors())
 			{
-				screen.Open(TryAll);
+				screen.Open(Screen.TryAll);
 				screen.Press("New");
 				Assert.Equal(new[] { "ADDNEW", "COLOR", "", "1" }, new[] { screen["ZZVIEW_STATUS_CODE"], screen["Txt_ZNCOMDTM_COMBO_CODE"],
 					screen["Txt_ZNCOMDTM_COMBO_VALUE"], screen["Txt_ZNCOMDTM_ORDINAL"] });
@@ -66,9 +55,9 @@ namespace UserPanel.Tests
 		[Fact]
 		public void EditAndSaveChangeTheEntry()
 		{
-			using (Screen screen = Colors())
+			using (Screen screen = Screen.Colors())
 			{
-				screen.Open(TryAll + "&lnk_ZNCOMDTM_COMBO_VALUE=RED");
+				screen.Open(Screen.TryAll + "&lnk_ZNCOMDTM_COMBO_VALUE=RED");
 				screen.Press("Edit");
 				Assert.Equal("UPDATE", screen["ZZVIEW_STATUS_CODE"]);
 				Assert.Contains("name=\"Txt_ZNCOMDTM_COMBO_NAME1\" value=\"Red\" maxlength=\"40\">", screen.Html);
@@ -80,21 +69,21 @@ namespace UserPanel.Tests
 		[Fact]
 		public void DeleteRemovesTheEntry()
 		{
-			using (Screen screen = Colors())
+			using (Screen screen = Screen.Colors())
 			{
-				screen.Open(TryAll + "&lnk_ZNCOMDTM_COMBO_VALUE=RED");
+				screen.Open(Screen.TryAll + "&lnk_ZNCOMDTM_COMBO_VALUE=RED");
 				screen.Press("Delete");
 				Assert.Empty(screen.Sql("SELECT * FROM ZNCOMDTM WHERE COMBO_VALUE = 'RED'"));
-				Assert.Equal(2, screen.Sql("SELECT * FROM ZNCOMDTM").Count);
+				Assert.Equal(3, screen.Sql("SELECT * FROM ZNCOMDTM").Count);
 			}
 		}
 
 		[Fact]
 		public void RefusedChangesShowTheirMessageAndChangeNoData()
 		{
-			using (Screen screen = Colors())
+			using (Screen screen = Screen.Colors())
 			{
-				screen.Open(TryAll);
+				screen.Open(Screen.TryAll);
 				screen.Press("New");
 				screen.Press("Save", "Txt_ZNCOMDTM_COMBO_VALUE", "WHITE");
 				Assert.Contains("Name 1: is required", screen.Html);
@@ -104,16 +93,16 @@ namespace UserPanel.Tests
 				screen.Open("ZZLiveBlock=TRY-VIEW&UID02605A.XCOMBO_CODE=COLOR");
 				screen.Press("Delete");
 				Assert.Contains("you may not delete entries", screen.Html);
-				Assert.Equal(new[] { "Blue", "Green", "Red" }, screen.Sql("SELECT COMBO_NAME1 FROM ZNCOMDTM ORDER BY 1").Select(r => r[0]));
+				Assert.Equal(new[] { "Blue", "Green", "Red" }, screen.Sql("SELECT COMBO_NAME1 FROM ZNCOMDTM WHERE COMBO_CODE = 'COLOR' ORDER BY 1").Select(r => r[0]));
 			}
 		}
 
 		[Fact]
 		public void UserDefinedActionKeepsTheEntryAndMovesToItsStatus()
 		{
-			using (Screen screen = Colors())
+			using (Screen screen = Screen.Colors())
 			{
-				screen.Open(TryAll + "&lnk_ZNCOMDTM_COMBO_VALUE=RED");
+				screen.Open(Screen.TryAll + "&lnk_ZNCOMDTM_COMBO_VALUE=RED");
 				screen.Open("ZZEventArgs=PRINT:LABELS&ZZEventStatus=PRINT&IsPostBack=1&ZZLiveBlock=TRY-ALL&UID02605A.XCOMBO_CODE=COLOR"
 					+ "&Txt_ZNCOMDTM_COMBO_CODE=COLOR&Txt_ZNCOMDTM_COMBO_VALUE=RED&Txt_ZNCOMDTM_COMBO_NAME1=Red");
 				Assert.Equal(new[] { "PRINT", "RED" }, new[] { screen["ZZVIEW_STATUS_CODE"], screen["Txt_ZNCOMDTM_COMBO_VALUE"] });

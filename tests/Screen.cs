@@ -15,6 +15,7 @@ namespace UserPanel.Tests
 	/// <summary>A database made from the scripts, and the screen driven through its handler as a browser would.</summary>
 	public class Screen : IDisposable
 	{
+		public const string TryAll = "ZZLiveBlock=TRY-ALL&UID02605A.XCOMBO_CODE=COLOR";
 		public readonly string Db = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".db");
 		public string Html = "";
 
@@ -25,6 +26,17 @@ namespace UserPanel.Tests
 		}
 
 		public void Dispose() { File.Delete(Db); }
+
+		/// <summary>Three entries of list code COLOR and one of SIZE.</summary>
+		public static Screen Colors()
+		{
+			Screen screen = new Screen();
+			screen.Entry("COLOR", "BLUE", "Blue");
+			screen.Entry("COLOR", "GREEN", "Green");
+			screen.Entry("COLOR", "RED", "Red");
+			screen.Entry("SIZE", "L", "Large");
+			return screen;
+		}
 
 		public List<object[]> Sql(string sql, params object[] values) { return new StreamContext(Db).Query(sql, values); }
 

@@ -181,10 +181,10 @@ namespace Dot.StreamObject
 
 		static string Table(Type type) { return Mapping(type)[0].Value.TableName; }
 
-		object[] Key(EntityObject entity)
+		object[] Key(EntityObject entity, List<string> keys = null)
 		{
 			List<KeyValuePair<PropertyInfo, AttributeMapping>> map = Mapping(entity.GetType());
-			return KeyColumns(Table(entity.GetType())).Select(k => map.First(m => m.Value.ColumnName == k).Key.GetValue(entity)).ToArray();
+			return (keys ?? KeyColumns(Table(entity.GetType()))).Select(k => map.First(m => m.Value.ColumnName == k).Key.GetValue(entity)).ToArray();
 		}
 
 		string KeyWhere(Type type, int first)
@@ -199,7 +199,8 @@ namespace Dot.StreamObject
 			List<object> parameters = new List<object>();
 			string where = criteria.Root.Sql(maps, parameters);
 			// rows that tie on the given order follow the table's key, in the direction of the first order
-			IEnumerable<KeyValuePair<string, bool>> ties = KeyColumns(Table(criteria.Type)).Select(k => new KeyValuePair<string, bool>(k, criteria.Order.FirstOrDefault().Value));
+			List<string> keys = KeyColumns(Table(criteria.Type));
+			IEnumerable<KeyValuePair<string, bool>> ties = keys.Select(k => new KeyValuePair<string, bool>(k, criteria.Order.FirstOrDefault().Value));
 			string sql = "SELECT " + string.Join(", ", maps.Select(m => m.ColumnName)) + " FROM " + Table(criteria.Type)
 				+ (where == "" ? "" : " WHERE " + where)
 				+ (criteria.Order.Count == 0 ? "" : " ORDER BY " + string.Join(", ", criteria.Order.Concat(ties).Select(o => AttributeMapping.Resolve(maps, o.Key) + (o.Value ? " ASC" : " DESC"))))
@@ -213,7 +214,7 @@ namespace Dot.StreamObject
 					if (row[i] is DBNull) continue;
 					map[i].Key.SetValue(entity, Convert.ChangeType(row[i], map[i].Key.PropertyType, CultureInfo.InvariantCulture));
 				}
-				entity.ReadKey = Key(entity);
+				entity.ReadKey = Key(entity, keys);
 				entity.Verified = true;
 				entities.Add(entity);
 			}

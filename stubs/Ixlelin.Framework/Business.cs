@@ -141,8 +141,8 @@ namespace Ixlelin.Framework
 		public void XDeclare(AttributeMapping attribute) { Table.Columns.Add(attribute.Name, typeof(object)); }
 		public void XDeclareFinal() { Table.Columns.Add("PK_DATA", typeof(string)); }
 		public void AddNew() { row = Table.NewRow(); }
-		public object this[string name] { get { return row[name]; } set { row[name] = value ?? DBNull.Value; } }
-		public string PK_DATA { get { return (string)row["PK_DATA"]; } set { row["PK_DATA"] = value; } }
+		public object this[string name] { set { row[name] = value ?? DBNull.Value; } }
+		public string PK_DATA { set { row["PK_DATA"] = value; } }
 		public void Update() { Table.Rows.Add(row); }
 	}
 }

@@ -225,8 +225,8 @@ namespace Dot.StreamObject
 		public void RetrieveEntity(EntityObject entity)
 		{
 			CriteriaRetrieve criteria = new CriteriaRetrieve(entity.GetType());
-			object[] key = Key(entity);
 			List<string> columns = KeyColumns(Table(entity.GetType()));
+			object[] key = Key(entity, columns);
 			for (int i = 0; i < key.Length; i++) criteria.Root.Equals(columns[i], key[i]);
 			EntityObject found = Retrieve(criteria).FirstOrDefault();
 			entity.Verified = found != null;

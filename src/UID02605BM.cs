@@ -261,11 +261,11 @@ namespace Ixlelin.UserPanel
 					{
 						if (bolAsc)
 						{
-							objCondition.GreaterThan("COMBO_CODE", _Entity.COMBO_CODE);
+							objCondition.GreaterThan("COMBO_VALUE", _Entity.COMBO_VALUE);
 						}
 						else
 						{
-							objCondition.LessThan("COMBO_CODE", _Entity.COMBO_CODE);
+							objCondition.LessThan("COMBO_VALUE", _Entity.COMBO_VALUE);
 						}
 					}
 					else
@@ -284,11 +284,11 @@ namespace Ixlelin.UserPanel
 				case "PREV":
 					if (bolAsc)
 					{
-						objCondition.LessThan("COMBO_CODE", _Entity.COMBO_CODE);
+						objCondition.LessThan("COMBO_VALUE", _Entity.COMBO_VALUE);
 					}
 					else
 					{
-						objCondition.GreaterThan("COMBO_CODE", _Entity.COMBO_CODE);
+						objCondition.GreaterThan("COMBO_VALUE", _Entity.COMBO_VALUE);
 					}
 					objRetrieveEntity.OrderBy("COMBO_CODE", !bolAsc);
 					break;

@@ -206,9 +206,8 @@ namespace Ixlelin.UserPanel
 			if(objEntity1.Exceptions.Count==0){
 				Trans.Commit();
 				
-                // After a successful delete the view is refilled through OnRetrieve with a code
-                // that matches no branch, so the entity is rebuilt from the "UID02605A" code
-                // rather than the deleted row.
+                // After a successful delete the view is refilled through OnRetrieve("NEXT"), so it
+                // shows the entry that followed the deleted one within the list code.
                 OnRetrieve("NEXT");
                 _UID02605BV.ZZVIEW_STATUS_CODE = _UID02605BV.ZZEventStatus;
                 _UID02605BV.ZZVIEW_STAGEU_CODE = _UID02605BV.ZZEventStage;

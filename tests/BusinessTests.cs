@@ -78,8 +78,10 @@ namespace UserPanel.Tests
 				Assert.Equal(new object[] { "1", "Verified" }, new object[] { first.COMBO_VALUE, first.DATA_STATUS_CODE });
 				Assert.Equal("2", Retrieve(logic, "LAST", Entity("A")).COMBO_VALUE);
 				Assert.Equal("B", Retrieve(logic, "NEXT", new UID02605BE { P_DATA = "A" }).COMBO_CODE);
-				Assert.Equal(new[] { "COMBO_CODE DataEOF" }, Errors(Retrieve(logic, "NEXT", Entity("A", "1"))));
-				Assert.Equal(new[] { "COMBO_CODE DataBOF" }, Errors(Retrieve(logic, "PREV", Entity("A", "2"))));
+				Assert.Equal("2", Retrieve(logic, "NEXT", Entity("A", "1")).COMBO_VALUE);
+				Assert.Equal(new[] { "COMBO_CODE DataEOF" }, Errors(Retrieve(logic, "NEXT", Entity("A", "2"))));
+				Assert.Equal("1", Retrieve(logic, "PREV", Entity("A", "2")).COMBO_VALUE);
+				Assert.Equal(new[] { "COMBO_CODE DataBOF" }, Errors(Retrieve(logic, "PREV", Entity("A", "1"))));
 				Assert.Equal(new[] { "COMBO_CODE DataBlank" }, Errors(Retrieve(logic, "FIRST", Entity("EMPTY"))));
 			}
 		}

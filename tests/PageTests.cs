@@ -31,9 +31,13 @@ namespace UserPanel.Tests
 				screen.Press("First");
 				Assert.Equal("BLUE", screen["Txt_ZNCOMDTM_COMBO_VALUE"]);
 				screen.Press("Next");
+				Assert.Equal("GREEN", screen["Txt_ZNCOMDTM_COMBO_VALUE"]);
+				screen.Press("Next");
+				Assert.Equal("RED", screen["Txt_ZNCOMDTM_COMBO_VALUE"]);
+				screen.Press("Next");
 				Assert.Contains("no entry after this one", screen.Html);
 				screen.Press("Previous");
-				Assert.Contains("no entry before this one", screen.Html);
+				Assert.Equal("GREEN", screen["Txt_ZNCOMDTM_COMBO_VALUE"]);
 			}
 		}
 
@@ -71,9 +75,10 @@ namespace UserPanel.Tests
 		{
 			using (Screen screen = Screen.Colors())
 			{
-				screen.Open(Screen.TryAll + "&lnk_ZNCOMDTM_COMBO_VALUE=RED");
+				screen.Open(Screen.TryAll + "&lnk_ZNCOMDTM_COMBO_VALUE=GREEN");
 				screen.Press("Delete");
-				Assert.Empty(screen.Sql("SELECT * FROM ZNCOMDTM WHERE COMBO_VALUE = 'RED'"));
+				Assert.Empty(screen.Sql("SELECT * FROM ZNCOMDTM WHERE COMBO_VALUE = 'GREEN'"));
+				Assert.Equal("RED", screen["Txt_ZNCOMDTM_COMBO_VALUE"]);
 				Assert.Equal(3, screen.Sql("SELECT * FROM ZNCOMDTM").Count);
 			}
 		}

@@ -178,7 +178,7 @@ namespace Ixlelin.UserPanel
 
 			QueryRows objQueryRows = new QueryRows(this.Trans);
 			objQueryRows.CommandText = objQLite.SQLStatement;
-			objQueryRows.Top = 10;
+			objQueryRows.Top = objEventArgs.Top;
 			objQueryRows.Open();
 
 			Wxf objWxf = new Wxf();

@@ -56,12 +56,15 @@ namespace UserPanel.Tests
 			{
 				screen.Entry("COLOR", "RED", "Red");
 				screen.Entry("COLOR", "BLUE", "Blue");
+				for (int i = 0; i < 11; i++) screen.Entry("SIZE", "S" + i);
 				XEventArgs args = new XEventArgs { Top = 5 };
 				args.Data["T1"] = "COMBO_NAME1";
 				args.Data["V1"] = "re";
-				DataTable rows = Logic(screen).Search(args, new UID02605BE()).Wxf.Table;
+				UID02605BM logic = Logic(screen);
+				DataTable rows = logic.Search(args, new UID02605BE()).Wxf.Table;
 				Assert.Equal("RED", Assert.Single(rows.Rows.Cast<DataRow>())["COMBO_VALUE"]);
 				Assert.Equal(Entity("COLOR", "RED").PK_DATA, rows.Rows[0]["PK_DATA"]);
+				Assert.Equal(11, logic.Search(new XEventArgs { Top = 11 }, new UID02605BE()).Wxf.Table.Rows.Count);
 			}
 		}
 

@@ -257,10 +257,12 @@ namespace Ixlelin.UserPanel
 					ZZTrace.Error(ZFILE_NAME, se);
 				}
 			}catch(System.Exception e){
+				_UID02605BV.Exceptions.Add(new LogisticException("UID02605B", e.Message, ""));
 				ZZTrace.Error(ZFILE_NAME, e);
 				try{
 					Trans.RollBack();
-				}catch(System.Exception){
+				}catch(System.Exception se){
+					ZZTrace.Error(ZFILE_NAME, se);
 				}
 			}finally{
 				// Close runs even after a failed rollback, so the context is never left open

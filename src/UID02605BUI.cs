@@ -278,7 +278,6 @@ namespace Ixlelin.UserPanel
 		public override void OnInit(System.Web.HttpContext objHttpContext){
 			_UID02605BV.OnInit(objHttpContext);
             DbName = _UID02605BV.DbName;
-            DbName = _UID02605BV.DbName;
             ZZEventArgs = _UID02605BV.ZZEventArgs;
             ZZVIEW_STATUS_CODE = _UID02605BV.ZZVIEW_STATUS_CODE ;
             _UID02605BM.ZZLOGON_ID = _UID02605BV.ZZLOGON_ID;

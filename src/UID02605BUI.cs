@@ -63,16 +63,16 @@ namespace Ixlelin.UserPanel
                     {
                         // Each column name is prefixed with ';', so the list starts with an empty
                         // item, for example ";ZNCOMDTM.COMBO_CODE;ZNCOMDTM.COMBO_VALUE".
-                        String cLookup_Province = "";
-                        cLookup_Province += ";ZNCOMDTM.COMBO_CODE";
-                        cLookup_Province += ";ZNCOMDTM.COMBO_VALUE";
-                        cLookup_Province += ";ZNCOMDTM.COMBO_NAME1";
-                        cLookup_Province += ";ZNCOMDTM.COMBO_NAME2";
-                        cLookup_Province += ";ZNCOMDTM.COMBO_NAME3";
-                        cLookup_Province += ";ZNCOMDTM.COMBO_NAME4";
+                        String cLookup_Columns = "";
+                        cLookup_Columns += ";ZNCOMDTM.COMBO_CODE";
+                        cLookup_Columns += ";ZNCOMDTM.COMBO_VALUE";
+                        cLookup_Columns += ";ZNCOMDTM.COMBO_NAME1";
+                        cLookup_Columns += ";ZNCOMDTM.COMBO_NAME2";
+                        cLookup_Columns += ";ZNCOMDTM.COMBO_NAME3";
+                        cLookup_Columns += ";ZNCOMDTM.COMBO_NAME4";
 
                         _XEventArgs.Data["LOOKUP_DATA"] = _UID02605BV.ZZLookup;
-                        _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = cLookup_Province;
+                        _XEventArgs.Data["LOOKUP_COLUMN_NAME"] = cLookup_Columns;
 
                         _UID02605BV.ZZPanels["UID02605B", "lookup"] = _UID02605BV.ZZLookup;
                         _UID02605BV.ZZPanels["UID02605B", "column"] = "ZZLOOKUP_ANY_COLUMN";

@@ -296,8 +296,8 @@ namespace Ixlelin.UserPanel
 					objRetrieveEntity.OrderBy("COMBO_CODE", bolAsc);
 					break;
 				case "LOOKUP":
-					ZZTrace.Debug(ZFILE_NAME, "...LOOKUP_COLUMN_NAME...[" + objEventArgs.Data["LOOKUP_COLUMN_NAME"], new object[0]);
-					ZZTrace.Debug(ZFILE_NAME, "...LOOKUP_DATA...[" + objEventArgs.Data["LOOKUP_DATA"], new object[0]);
+					ZZTrace.Debug(ZFILE_NAME, "...LOOKUP_COLUMN_NAME...[" + objEventArgs.Data["LOOKUP_COLUMN_NAME"]);
+					ZZTrace.Debug(ZFILE_NAME, "...LOOKUP_DATA...[" + objEventArgs.Data["LOOKUP_DATA"]);
 					strColumn = objEventArgs.Data["LOOKUP_COLUMN_NAME"];
 					strValue = objEventArgs.Data["LOOKUP_DATA"];
 					strColumn += ";";
@@ -344,7 +344,7 @@ namespace Ixlelin.UserPanel
 			}
 
 			objZNCOMDTMEntitys = this.Trans.RetrieveEntitys<ZNCOMDTMEntity>(objRetrieveEntity);
-			ZZTrace.Debug(ZFILE_NAME, "...123456...[" + objZNCOMDTMEntitys.Count, new object[0]);
+			ZZTrace.Debug(ZFILE_NAME, "...123456...[" + objZNCOMDTMEntitys.Count);
 
 			if (objZNCOMDTMEntitys.Count == 0 && objEventArgs.UDEF_CODE == "NEXT")
 			{

@@ -74,7 +74,7 @@ namespace Ixlelin.Framework
 	public static class ZZTrace
 	{
 		public static bool IXLELIN_DEBUG_LOG;
-		public static void Debug(string file, string message, params object[] args)
+		public static void Debug(string file, string message)
 		{
 			if (IXLELIN_DEBUG_LOG) Console.Error.WriteLine("DEBUG " + file + " " + message);
 		}

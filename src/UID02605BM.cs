@@ -80,17 +80,17 @@ namespace Ixlelin.UserPanel
 		/// <remarks></remarks>
 		public UID02605BE Verify(UID02605BE _Entity)
 		{
-			_Entity.COMBO_CODE = (_Entity.COMBO_CODE.Trim());
-			_Entity.COMBO_VALUE = (_Entity.COMBO_VALUE.Trim());
-			if ((_Entity.COMBO_CODE).IsNullOrEmpty())
+			_Entity.COMBO_CODE = _Entity.COMBO_CODE.Trim();
+			_Entity.COMBO_VALUE = _Entity.COMBO_VALUE.Trim();
+			if (_Entity.COMBO_CODE.IsNullOrEmpty())
 			{
 				_Entity.Exceptions.Add(new LogisticException("COMBO_CODE","DataMiss", ""));
 			}
-			if ((_Entity.COMBO_VALUE).IsNullOrEmpty())
+			if (_Entity.COMBO_VALUE.IsNullOrEmpty())
 			{
 				_Entity.Exceptions.Add(new LogisticException("COMBO_VALUE","DataMiss", ""));
 			}
-			if ((_Entity.COMBO_NAME1).IsNullOrEmpty())
+			if (_Entity.COMBO_NAME1.IsNullOrEmpty())
 			{
 				_Entity.Exceptions.Add(new LogisticException("COMBO_NAME1","DataMiss", ""));
 			}
@@ -338,7 +338,7 @@ namespace Ixlelin.UserPanel
 			}
 
 			_DataPermission.AccessCondition(objCondition);
-			if (!(_Entity.COMBO_CODE).IsNullOrEmpty())
+			if (!_Entity.COMBO_CODE.IsNullOrEmpty())
 			{
 				objCondition.Equals("COMBO_CODE", _Entity.COMBO_CODE);
 			}

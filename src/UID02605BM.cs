@@ -138,12 +138,12 @@ namespace Ixlelin.UserPanel
 		/// <remarks></remarks>
 		public List<UID02605BE> Default(List<UID02605BE> _Entitys)
 		{
-			List<UID02605BE> objVerifiedEntitys = new List<UID02605BE>();
+			List<UID02605BE> objDefaultEntitys = new List<UID02605BE>();
 			foreach (UID02605BE _Entity in _Entitys)
 			{
-				objVerifiedEntitys.Add(Default(_Entity));
+				objDefaultEntitys.Add(Default(_Entity));
 			}
-			return objVerifiedEntitys;
+			return objDefaultEntitys;
 		}
 		#endregion
 

@@ -240,7 +240,6 @@ namespace Ixlelin.UserPanel
 				_Entity.Exceptions.Add(new LogisticException("UID02605B","NotAccessRight", ""));
 				return _Entity;
 			}
-			List<UID02605BE> objVerifiedEntitys = new List<UID02605BE>();
 			CriteriaRetrieve objRetrieveEntity = new CriteriaRetrieve(typeof(ZNCOMDTMEntity));
 			objRetrieveEntity.Top = intTop;
 			objCondition = objRetrieveEntity.NewCondition();

@@ -356,7 +356,7 @@ public class UID02605BV {
 				objXCDF.Decimal_Point = _VContexts.getInteger("DECIMAL_POINT");
 				objXCDF.STATUS_CODE =  _VContexts.getValue("STATUS_CODE");
 				// A field is compulsory exactly when its column is not nullable.
-				objXCDF.Compulsory = !_VContexts.getBoolean("COLUMN_NULLABLE");;
+				objXCDF.Compulsory = !_VContexts.getBoolean("COLUMN_NULLABLE");
 				// A caption key, when given, goes through the caption table; otherwise the field's
 				// own name is shown.
 				if(_VContexts.getValue("LABEL_ID") != ""){   
